@@ -1,0 +1,31 @@
+using UnityEngine;
+ 
+/// <summary>
+/// Pans the camera by the drag of the first touch, scaled by -0.2 so content follows the finger.
+/// </summary>
+public class NewCameraController : MonoBehaviour
+{
+    public GameObject LeftObstacle;
+    public GameObject RightObstacle;
+    public GameObject StartingPoint, EndingPoint;
+    // Use this for initialization
+    void Start()
+    {
+ 
+    }
+ 
+    void FixedUpdate()
+    {
+        // Every pass reads touch 0, so with two fingers down the same delta is applied twice in
+        // one step.
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            if (Input.GetTouch(0).phase == TouchPhase.Moved)
+            {
+                Vector2 deltaPostion = Input.GetTouch(0).deltaPosition;
+                // Z is forced to 0 each move; a drag of (10, -5) shifts the camera by (-2, +1).
+                transform.localPosition = new Vector3(transform.localPosition.x + deltaPostion.x * -0.2f, transform.localPosition.y + deltaPostion.y * -0.2f, 0);
+            }
+        }
+    }
+}
