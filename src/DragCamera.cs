@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Drag input reaches this handler but moves nothing; objectToDrag and senstivity are unread.
+/// Moves objectToDrag by the drag, on x and y, scaled by senstivity.
 /// </summary>
 public class DragCamera : MonoBehaviour, IDragHandler
 {
@@ -15,5 +15,6 @@ public class DragCamera : MonoBehaviour, IDragHandler
 
     public void OnDrag(PointerEventData eventData)
     {
+        objectToDrag.transform.localPosition = new Vector3(objectToDrag.transform.localPosition.x + eventData.delta.x * senstivity, objectToDrag.transform.localPosition.y + eventData.delta.y * senstivity, 0);
     }
 }

@@ -74,6 +74,6 @@ public class MyGameConstants {
 
 	public static void AddCash(int cashParam)
 	{
-		PlayerPrefs.SetInt (cashPref, cashParam);
+		PlayerPrefs.SetInt (cashPref, PlayerPrefs.GetInt (cashPref) + cashParam);
 	}
 }

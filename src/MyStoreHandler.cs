@@ -76,12 +76,12 @@ public class MyStoreHandler : MonoBehaviour
     }
     void OnEnable()
     {
-       
+        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted2;
     }
  
     void OnDisable()
     {
-       
+        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted2;
     }
  
     // Use this for initialization
@@ -174,6 +174,7 @@ public class MyStoreHandler : MonoBehaviour
     //##################################################################################################################################################
     public void showRewardedAd()
     {
+        ConsoliPELDERIXUtills.showRewardedVideo();
     }
    
     /// <summary>

@@ -16,9 +16,7 @@ public class NewCameraController : MonoBehaviour
  
     void FixedUpdate()
     {
-        // Every pass reads touch 0, so with two fingers down the same delta is applied twice in
-        // one step.
-        for (int i = 0; i < Input.touchCount; i++)
+        if (Input.touchCount > 0)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {

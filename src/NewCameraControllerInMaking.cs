@@ -16,7 +16,7 @@ public class NewCameraControllerInMaking : MonoBehaviour
  
     void FixedUpdate()
     {
-        for (int i = 0; i < Input.touchCount; i++)
+        if (Input.touchCount > 0)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {

@@ -6,6 +6,7 @@ public class ReloaderScript : MonoBehaviour
  
     void Start()
     {
+        StartCoroutine(ReloadWeaponAuto());
     }
     /// <summary>
     /// Reloads the current gun every 4 seconds, re-reading the weapon each time so a gun swap is

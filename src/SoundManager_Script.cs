@@ -70,9 +70,7 @@ public class SoundManager_Script : MonoBehaviour
  
     public void set_AudioListinerMusic(float temp)
     {
-        // On load the music plays at one fifth of the saved value, e.g. 0.4 gives 0.08, while
-        // changeMusic_Vol applies the slider value directly.
-        transform.GetChild(0).GetComponent<AudioSource>().volume = (temp / 5);
+        transform.GetChild(0).GetComponent<AudioSource>().volume = temp;
         musicSilder.value = temp;
     }
  
