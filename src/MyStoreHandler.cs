@@ -112,9 +112,7 @@ public class MyStoreHandler : MonoBehaviour
     /// </summary>
     public int getTotalCoins()
     {
-        int TotalCoinsEarned = PlayerPrefs.GetInt("totalCoins_Earned");
- 
-        return TotalCoinsEarned;
+        return PlayerPrefs.GetInt("totalCoins_Earned");
     }
     public void disableStore()                          // closing My Store by deactivating rewarded Ads inside the store.
     {
@@ -123,9 +121,9 @@ public class MyStoreHandler : MonoBehaviour
     //############################################################################ ############################################################################
     // # Total Coins to be saved here:
     //############################################################################ ############################################################################
-    public void setTotalCoins(int temp)                                        //// ------------ Adding Coins Earned upon Ad completing to Total Coins.
+    public void setTotalCoins(int coins)                                        //// ------------ Adding Coins Earned upon Ad completing to Total Coins.
     {
-        totalCoins = temp;
+        totalCoins = coins;
         PlayerPrefs.SetInt("totalCoins_Earned", totalCoins);        /// ------------ Finally saving earned total!
     }
     //############################################################################ ############################################################################
