@@ -82,9 +82,9 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
  
         // First visit only: the flag is saved before the tutorial runs, so quitting midway does
         // not replay it.
-        if (PlayerPrefs.GetInt(""+MyGameConstants.RobotSelectionFirstTime, 0) == 0)
+        if (PlayerPrefs.GetInt(MyGameConstants.RobotSelectionFirstTime, 0) == 0)
         {
-            PlayerPrefs.SetInt(""+MyGameConstants.RobotSelectionFirstTime, 1);
+            PlayerPrefs.SetInt(MyGameConstants.RobotSelectionFirstTime, 1);
             isShowingTutorial = true;
             SetButtonInteractAbles(false);
             selectedImage.SetActive(false);
@@ -129,20 +129,20 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
  
     public void SetTotalCoins()
     {
-        totalCoins = PlayerPrefs.GetInt("" + MyGameConstants.XP, 0);
+        totalCoins = PlayerPrefs.GetInt(MyGameConstants.XP, 0);
         totalCoinsText.text = totalCoins + "";
     }
  
     public void SwitchButtons(int index)
     {
         // Character 0 is always owned; 1 to 5 are owned when their saved flag is 1.
-        if (index == 0 || (index == 1 && PlayerPrefs.GetInt(""+MyGameConstants.robot1, 0) == 1) || (index == 2 && PlayerPrefs.GetInt("" + MyGameConstants.robot2, 0) == 1) ||
-            (index == 3 && PlayerPrefs.GetInt("" + MyGameConstants.robot3, 0) == 1) || (index == 4 && PlayerPrefs.GetInt("" + MyGameConstants.robot4, 0) == 1) ||
-            (index == 5 && PlayerPrefs.GetInt("" + MyGameConstants.robot5, 0) == 1))
+        if (index == 0 || (index == 1 && PlayerPrefs.GetInt(MyGameConstants.robot1, 0) == 1) || (index == 2 && PlayerPrefs.GetInt(MyGameConstants.robot2, 0) == 1) ||
+            (index == 3 && PlayerPrefs.GetInt(MyGameConstants.robot3, 0) == 1) || (index == 4 && PlayerPrefs.GetInt(MyGameConstants.robot4, 0) == 1) ||
+            (index == 5 && PlayerPrefs.GetInt(MyGameConstants.robot5, 0) == 1))
         {
             // A missing prev_robot reads as 0, so character 0 shows as selected on a fresh
             // install.
-            if (PlayerPrefs.GetInt("" + MyGameConstants.prev_robot) == index)
+            if (PlayerPrefs.GetInt(MyGameConstants.prev_robot) == index)
             {
                 print("con--1");
                 selectButton.SetActive(true);
@@ -183,9 +183,9 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
         // A locked character is not saved as the playable one, though prev_robot is still updated.
         if (!buyButton.activeInHierarchy)
         {
-            PlayerPrefs.SetInt(""+MyGameConstants.characterPrefs, charnumber);
+            PlayerPrefs.SetInt(MyGameConstants.characterPrefs, charnumber);
         }
-        PlayerPrefs.SetInt(""+MyGameConstants.prev_robot, currentRobot);
+        PlayerPrefs.SetInt(MyGameConstants.prev_robot, currentRobot);
         MyGameConstants.PlayLevel = true;
         Resources.UnloadUnusedAssets();
         Menus_Script_Handler.msh.playButton();
@@ -203,8 +203,8 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
  
     public void HideUnlockAllButton()
     {
-        if (PlayerPrefs.GetInt("" + MyGameConstants.robot1, 0) == 1 && PlayerPrefs.GetInt("" + MyGameConstants.robot2, 0) == 1 && PlayerPrefs.GetInt("" + MyGameConstants.robot3, 0) == 1 &&
-            PlayerPrefs.GetInt("" + MyGameConstants.robot4, 0) == 1 && PlayerPrefs.GetInt("" + MyGameConstants.robot5, 0) == 1)
+        if (PlayerPrefs.GetInt(MyGameConstants.robot1, 0) == 1 && PlayerPrefs.GetInt(MyGameConstants.robot2, 0) == 1 && PlayerPrefs.GetInt(MyGameConstants.robot3, 0) == 1 &&
+            PlayerPrefs.GetInt(MyGameConstants.robot4, 0) == 1 && PlayerPrefs.GetInt(MyGameConstants.robot5, 0) == 1)
         {
             unloackAllButton.SetActive(false);
         }
@@ -224,11 +224,11 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
     {
         if (id.Equals(unlockAllLRobots))
         {
-            PlayerPrefs.SetInt(""+MyGameConstants.robot1, 1);
-            PlayerPrefs.SetInt("" + MyGameConstants.robot2, 1);
-            PlayerPrefs.SetInt("" + MyGameConstants.robot3, 1);
-            PlayerPrefs.SetInt("" + MyGameConstants.robot4, 1);
-            PlayerPrefs.SetInt("" + MyGameConstants.robot5, 1);
+            PlayerPrefs.SetInt(MyGameConstants.robot1, 1);
+            PlayerPrefs.SetInt(MyGameConstants.robot2, 1);
+            PlayerPrefs.SetInt(MyGameConstants.robot3, 1);
+            PlayerPrefs.SetInt(MyGameConstants.robot4, 1);
+            PlayerPrefs.SetInt(MyGameConstants.robot5, 1);
  
             HideUnlockAllButton();
             SwitchButtons(currentRobot);
@@ -254,8 +254,8 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
         Debug.Log("Adding Coins");
         // Adds 400 both to the spendable balance and to the lifetime earned total, then refreshes
         // the label.
-        PlayerPrefs.SetInt(""+MyGameConstants.XP, PlayerPrefs.GetInt(""+MyGameConstants.XP, 0) + 400);
-        PlayerPrefs.SetInt("" + MyGameConstants.totalCoinsEarned, PlayerPrefs.GetInt("" + MyGameConstants.totalCoinsEarned, 0) + 400);
+        PlayerPrefs.SetInt(MyGameConstants.XP, PlayerPrefs.GetInt(MyGameConstants.XP, 0) + 400);
+        PlayerPrefs.SetInt(MyGameConstants.totalCoinsEarned, PlayerPrefs.GetInt(MyGameConstants.totalCoinsEarned, 0) + 400);
         SetTotalCoins();
     }
  
@@ -368,31 +368,31 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
             yesButton.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             okButton.GetComponent<Animation>().Play();
         }
-        else if (PlayerPrefs.GetInt(""+MyGameConstants.XP, 0) >= costDetails[currentRobot])
+        else if (PlayerPrefs.GetInt(MyGameConstants.XP, 0) >= costDetails[currentRobot])
         {
             if (currentRobot == 1)
             {
-                PlayerPrefs.SetInt(""+MyGameConstants.robot1, 1);
+                PlayerPrefs.SetInt(MyGameConstants.robot1, 1);
             }
             else if (currentRobot == 2)
             {
-                PlayerPrefs.SetInt(""+MyGameConstants.robot2, 1);
+                PlayerPrefs.SetInt(MyGameConstants.robot2, 1);
             }
             else if (currentRobot == 3)
             {
-                PlayerPrefs.SetInt(""+MyGameConstants.robot3, 1);
+                PlayerPrefs.SetInt(MyGameConstants.robot3, 1);
             }
             else if (currentRobot == 4)
             {
-                PlayerPrefs.SetInt(""+MyGameConstants.robot4, 1);
+                PlayerPrefs.SetInt(MyGameConstants.robot4, 1);
             }
             else if (currentRobot == 5)
             {
-                PlayerPrefs.SetInt(""+MyGameConstants.robot5, 1);
+                PlayerPrefs.SetInt(MyGameConstants.robot5, 1);
             }
             // The cost is deducted after the unlock flag is written; costDetails must match the
             // price shown.
-            PlayerPrefs.SetInt("" + MyGameConstants.XP, PlayerPrefs.GetInt("" + MyGameConstants.XP, 0) - costDetails[currentRobot]);
+            PlayerPrefs.SetInt(MyGameConstants.XP, PlayerPrefs.GetInt(MyGameConstants.XP, 0) - costDetails[currentRobot]);
             SetTotalCoins();
             SwitchButtons(currentRobot);
             HideUnlockAllButton();
