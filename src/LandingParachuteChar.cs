@@ -14,7 +14,7 @@ public class LandingParachuteChar : MonoBehaviour {
 		// An unset pref gives 0, so the first entry in ParachuteChar is shown by default.
 		characternumb = PlayerPrefs.GetInt (MyGameConstants.characterPrefs);
 
-		ParachuteChar [characternumb].gameObject.SetActive (true);
+		ParachuteChar [characternumb].SetActive (true);
 
 	}
 		

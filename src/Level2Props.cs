@@ -20,7 +20,7 @@ public class Level2Props : MonoBehaviour {
 				// runs, so the check sees the new total.
 				Gameplay_Script_Handler.gsh.Level2CollectionProps = Gameplay_Script_Handler.gsh.Level2CollectionProps + 1;
 				Gameplay_Script_Handler.gsh.TotalCountCheck ();
-				SoundManager.gameObject.GetComponent<AudioSource> ().Play ();
+				SoundManager.GetComponent<AudioSource> ().Play ();
 				Gameplay_Script_Handler.gsh.PickupCounter.GetComponent<Animation> ().Play ();
 				// The map marker and minimap item are cleared before the object is deactivated, so
 				// no icon is left behind for a pickup that is gone.
@@ -36,7 +36,7 @@ public class Level2Props : MonoBehaviour {
 					Debug.Log ("Manna");
 					Gameplay_Script_Handler.gsh.Level2CollectionProps = Gameplay_Script_Handler.gsh.Level2CollectionProps + 1;
 					Gameplay_Script_Handler.gsh.TotalCountCheck ();
-					SoundManager.gameObject.GetComponent<AudioSource> ().Play ();
+					SoundManager.GetComponent<AudioSource> ().Play ();
 					Gameplay_Script_Handler.gsh.PickupCounter.GetComponent<Animation> ().Play ();
 					this.gameObject.GetComponent<MapMarker> ().isActive = false;
 					this.gameObject.GetComponent<MapMarker> ().hide ();
@@ -48,7 +48,7 @@ public class Level2Props : MonoBehaviour {
 				{
 					Gameplay_Script_Handler.gsh.Level2CollectionProps = Gameplay_Script_Handler.gsh.Level2CollectionProps + 1;
 					Gameplay_Script_Handler.gsh.TotalCountCheck ();
-					SoundManager.gameObject.GetComponent<AudioSource> ().Play ();
+					SoundManager.GetComponent<AudioSource> ().Play ();
 					Gameplay_Script_Handler.gsh.PickupCounter.GetComponent<Animation> ().Play ();
 					this.gameObject.GetComponent<MapMarker> ().isActive = false;
 					this.gameObject.GetComponent<MapMarker> ().hide ();
@@ -62,7 +62,7 @@ public class Level2Props : MonoBehaviour {
 				{
 					Gameplay_Script_Handler.gsh.Level2CollectionProps = Gameplay_Script_Handler.gsh.Level2CollectionProps + 1;
 					Gameplay_Script_Handler.gsh.TotalCountCheck ();
-					SoundManager.gameObject.GetComponent<AudioSource> ().Play ();
+					SoundManager.GetComponent<AudioSource> ().Play ();
 					Gameplay_Script_Handler.gsh.PickupCounter.GetComponent<Animation> ().Play ();
 					this.gameObject.GetComponent<MapMarker> ().isActive = false;
 					this.gameObject.GetComponent<MapMarker> ().hide ();
@@ -74,7 +74,7 @@ public class Level2Props : MonoBehaviour {
 				{
 					Gameplay_Script_Handler.gsh.Level2CollectionProps = Gameplay_Script_Handler.gsh.Level2CollectionProps + 1;
 					Gameplay_Script_Handler.gsh.TotalCountCheck ();
-					SoundManager.gameObject.GetComponent<AudioSource> ().Play ();
+					SoundManager.GetComponent<AudioSource> ().Play ();
 					Gameplay_Script_Handler.gsh.PickupCounter.GetComponent<Animation> ().Play ();
 					this.gameObject.GetComponent<MapMarker> ().isActive = false;
 					this.gameObject.GetComponent<MapMarker> ().hide ();

@@ -49,7 +49,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy =>
             active && Alive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
