@@ -75,7 +75,7 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
         currentRobot = 0;
         HideAllRobots();
         SetTotalCoins();
-        ShowDetailsofGun(currentRobot);
+        ShowDetailsofRobot(currentRobot);
         SwitchButtons(currentRobot);
         HideUnlockAllButton();
         ManageArrowButtons();
@@ -116,7 +116,7 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
         watchVideoButton.GetComponent<Button>().interactable = val;
     }
  
-    void ShowDetailsofGun(int index)
+    void ShowDetailsofRobot(int index)
     {
         // All stat arrays and robotSprites must have an entry for every index 0 to 5.
         robotSprites[index].SetActive(true);
@@ -288,7 +288,7 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
             Debug.Log(currentRobot);
         }
         HideAllRobots();
-        ShowDetailsofGun(currentRobot);
+        ShowDetailsofRobot(currentRobot);
         SwitchButtons(currentRobot);
         ManageArrowButtons();
     }
@@ -430,7 +430,7 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
             okButton.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             HideAllRobots();
             SetTotalCoins();
-            ShowDetailsofGun(currentRobot);
+            ShowDetailsofRobot(currentRobot);
             SwitchButtons(currentRobot);
             HideUnlockAllButton();
             ManageArrowButtons();
