@@ -53,7 +53,7 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
     /// <summary>
     /// Store product id; PurchaseSuccessful matches against this exact string.
     /// </summary>
-    private string unlockAllLRobots = "com.ixvorio.battle.unknown.players.survival.shooting.game.unlock_all_characters";
+    private string unlockAllRobots = "com.ixvorio.battle.unknown.players.survival.shooting.game.unlock_all_characters";
  
     public GameObject selectedImage;
     public static RobotSelectionHandler rsh;
@@ -213,7 +213,7 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
     public void unlockAllButtonClicked()
     {
         SoundManager_Script._instance.buttonClickSound();
-        string id = unlockAllLRobots;
+        string id = unlockAllRobots;
         Debug.Log("Going to Purchase " + id);
         // The result comes back through PurchaseSuccessful or PurchaseFailed on this object.
         PELDERIXInAppPurchases.PurchaseItem(id, this);
@@ -222,7 +222,7 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
  
     public void PurchaseSuccessful(string id)
     {
-        if (id.Equals(unlockAllLRobots))
+        if (id.Equals(unlockAllRobots))
         {
             PlayerPrefs.SetInt(MyGameConstants.robot1, 1);
             PlayerPrefs.SetInt(MyGameConstants.robot2, 1);

@@ -193,7 +193,7 @@ public class MenuTests : GameTest
         Assert.All(keys, key => Assert.Equal(0, PlayerPrefs.GetInt(key)));
         Assert.True(robots.unloackAllButton.activeSelf);
 
-        var productId = typeof(RobotSelectionHandler).GetField("unlockAllLRobots", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(robots);
+        var productId = typeof(RobotSelectionHandler).GetField("unlockAllRobots", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(robots);
         robots.PurchaseSuccessful((string)productId);
         Assert.All(keys, key => Assert.Equal(1, PlayerPrefs.GetInt(key)));
         Assert.False(robots.unloackAllButton.activeSelf);
