@@ -14,7 +14,7 @@ public class NewCameraController : MonoBehaviour
  
     }
  
-    void FixedUpdate()
+    void Update()
     {
         if (Input.touchCount > 0)
         {

@@ -14,7 +14,7 @@ public class NewCameraControllerInMaking : MonoBehaviour
  
     }
  
-    void FixedUpdate()
+    void Update()
     {
         if (Input.touchCount > 0)
         {

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine, which cannot run here. Not Unity: only the members the game's
 // scripts call, plus Engine, the little a host needs to drive them (load scenes, advance simulated
 // time in fixed steps, find objects). It holds the objects, calls the messages Unity calls (Awake,
-// OnEnable, Start, FixedUpdate, OnDisable, and SendMessage for the rest) and runs coroutines.
+// OnEnable, Start, Update, OnDisable, and SendMessage for the rest) and runs coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -186,11 +186,11 @@ namespace UnityEngine
             foreach (var go in objects.Where(o => o.transform.parent == null).ToList()) Refresh(go);
         }
 
-        /// <summary>One fixed step: pending Starts, FixedUpdate, then the coroutines that are due.</summary>
+        /// <summary>One step, a frame at the fixed rate: pending Starts, Update, then the coroutines that are due.</summary>
         public static void Step()
         {
             foreach (var script in Scripts()) if (script.enabledNow && !script.started) { script.started = true; Call(script, "Start"); }
-            foreach (var script in Scripts()) if (script.enabledNow) Call(script, "FixedUpdate");
+            foreach (var script in Scripts()) if (script.enabledNow) Call(script, "Update");
             steps++;
             foreach (var coroutine in coroutines.ToList())
                 if (coroutines.Contains(coroutine) && coroutine.wakeAt <= time + 1e-6) Resume(coroutine);
